@@ -49,7 +49,7 @@ public static class Scene
 			}
 		}
 		GameObject gameScreen = child(root, "gameScreen");
-		child(gameScreen, "Planets");
+		child(gameScreen, "Planets").SetActive(false);
 		GameObject tutorMenu = child(root, "tutorMenu");
 		child(child(tutorMenu, "tutor_text"), "tutor_text_inner").AddComponent<Text>();
 		for (int i = 1; i <= 9; i++)

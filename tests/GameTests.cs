@@ -83,6 +83,13 @@ public class GameTests
 		return found;
 	}
 
+	private static float furthest(MainController main, string prefix)
+	{
+		float last = 0;
+		placed(main, prefix).ForEach(go => last = Math.Max(last, go.transform.position.z));
+		return last;
+	}
+
 	private static bool playing(string sound)
 	{
 		return SoundManager.instance.IsPlaying(sound);
@@ -281,11 +288,8 @@ public class GameTests
 		int fast = placed(main, "rail").Count - rails;
 		Assert.True(slow > 0 && fast > slow);
 
-		//a terrain tile every 20 rails, a station every 50 blocks
-		rails = placed(main, "rail", false).Count;
-		float last = 0;
-		placed(main, "rail").ForEach(rail => last = Math.Max(last, rail.transform.position.z));
-		Assert.True(placed(main, "terrain").Count >= (int)(last / main.startConst) / 20 - 1);
+		//a terrain tile (1000 long) on every 20th rail (50 long), a station every 50 blocks
+		Assert.Equal(((int)(furthest(main, "rail") / main.startConst - 1) / 20 + 1) * 1000, furthest(main, "terrain"));
 		Assert.Contains(placed(main, "station"), station => station.transform.position.z == 2550);
 	}
 
@@ -387,6 +391,7 @@ public class GameTests
 			Assert.Same(main.terrainTexture[world - 1], main.roadList[0].GetComponent<Terrain>().terrainData.terrainLayers[0].diffuseTexture);
 			Assert.NotEmpty(placed(main, "scenery"));
 			Assert.All(placed(main, "scenery"), go => Assert.Contains(lists[world - 1], prefab => prefab.name == go.name));
+			Assert.True(placed(main, "scenery").Exists(go => go.name != placed(main, "scenery")[0].name));
 			Assert.Equal(world == 3 ? 100 : 0, placed(main, "street_light").Count);
 		}
 
@@ -414,9 +419,7 @@ public class GameTests
 			Assert.All(placed(main, prefix, false), go => Assert.True(go.activeSelf == go.transform.position.z + main.destroyConst > camera || Math.Abs(go.transform.position.z + main.destroyConst - camera) < 20));
 		}
 		//more rails laid than rail objects made
-		float last = 0;
-		placed(main, "rail").ForEach(rail => last = Math.Max(last, rail.transform.position.z));
-		Assert.True(placed(main, "rail", false).Count < last / main.startConst);
+		Assert.True(placed(main, "rail", false).Count < furthest(main, "rail") / main.startConst);
 		Assert.DoesNotContain(placed(main, "station", false), go => go.transform.position.z < camera);
 		Assert.DoesNotContain(placed(main, "traffic_light", false), go => go.transform.position.z < camera);
 	}
