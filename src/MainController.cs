@@ -1011,10 +1011,10 @@ public class MainController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(waitTime);
 		repeatRails();
-		// The coroutine keeps rescheduling itself until the train is in the None state, and it
-		// waits less at higher speed. Above 80 it spawns rails every 0.1 s; at 20 or below, every
+		// The coroutine keeps rescheduling itself while the train moves (it stops at a station
+		// too, where startRepeatAll starts it again), and it waits less at higher speed. Above 80 it spawns rails every 0.1 s; at 20 or below, every
 		// 0.8 s.
-		if (trainState != Enums.TrainState.None)
+		if (trainState == Enums.TrainState.Move)
 		{
 			float newWaitTime;
 			if (speedCamera > 80f)
@@ -1051,7 +1051,7 @@ public class MainController : MonoBehaviour
 		addBlock();
 		// This is the same self-rescheduling as repeatRailsWait, but with longer gaps, from 0.2 s
 		// above speed 80 to 1 s at 20 or below.
-		if (trainState != Enums.TrainState.None)
+		if (trainState == Enums.TrainState.Move)
 		{
 			float newWaitTime;
 			if (speedCamera > 80f)

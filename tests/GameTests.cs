@@ -275,22 +275,32 @@ public class GameTests
 	public void Track_KeepsBeingLaidAheadFasterAtHigherSpeed()
 	{
 		MainController main = start(1, 1);
+		Func<float> laid = () =>
+		{
+			float before = furthest(main, "rail");
+			Scene.run(3);
+			return (furthest(main, "rail") - before) / main.startConst;
+		};
 		Assert.Equal(3, placed(main, "terrain").Count);
 		lever(main, 10);
 		Scene.run(5);
-		int rails = placed(main, "rail").Count;
-		Scene.run(2);
-		int slow = placed(main, "rail").Count - rails;
+		float slow = laid();
 		lever(main, 100);
 		Scene.run(20);
-		rails = placed(main, "rail").Count;
-		Scene.run(2);
-		int fast = placed(main, "rail").Count - rails;
+		float fast = laid();
 		Assert.True(slow > 0 && fast > slow);
 
 		//a terrain tile (1000 long) on every 20th rail (50 long), a station every 50 blocks
 		Assert.Equal(((int)(furthest(main, "rail") / main.startConst - 1) / 20 + 1) * 1000, furthest(main, "terrain"));
 		Assert.Contains(placed(main, "station"), station => station.transform.position.z == 2550);
+
+		//the same pace after a station stop
+		driveTo(main, 2510);
+		main.openDoors();
+		Scene.run(1.5f);
+		main.closeDoors();
+		Scene.run(21.5f);
+		Assert.InRange(laid(), fast - 1, fast + 1);
 	}
 
 	[Fact]
