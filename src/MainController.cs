@@ -1011,9 +1011,9 @@ public class MainController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(waitTime);
 		repeatRails();
-		// The coroutine keeps rescheduling itself while the train moves (it stops at a station
-		// too, where startRepeatAll starts it again), and it waits less at higher speed. Above 80 it spawns rails every 0.1 s; at 20 or below, every
-		// 0.8 s.
+		// The coroutine keeps rescheduling itself while the train moves (at a station it ends and
+		// startRepeatAll starts it again), and it waits less at higher speed. Above 80 it spawns
+		// rails every 0.1 s; at 20 or below, every 0.8 s.
 		if (trainState == Enums.TrainState.Move)
 		{
 			float newWaitTime;
