@@ -111,6 +111,15 @@ public static class Scene
 		}
 	}
 
+	//Игрок двигает регулятор скорости: касание, новое значение, отпускание
+	public static void lever(MainController main, float value)
+	{
+		main.touchSlider();
+		SFun.getChildGameObject(main.gameMenu, "cabin" + main.cabin).GetComponentInChildren<Slider>().value = value;
+		main.moveSlider();
+		main.detachSlider();
+	}
+
 	//Что видит игрок
 	public static string state(MainController main)
 	{
@@ -166,7 +175,6 @@ public static class Program
 			return;
 		}
 		MainController main = Scene.load(world, cabin);
-		Slider lever = SFun.getChildGameObject(main.gameMenu, "cabin" + cabin).GetComponentInChildren<Slider>();
 		Console.WriteLine(Scene.state(main));
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -177,10 +185,7 @@ public static class Program
 			switch (words.Length > 0 ? words[0] : string.Empty)
 			{
 				case "lever" when number:
-					main.touchSlider();
-					lever.value = value;
-					main.moveSlider();
-					main.detachSlider();
+					Scene.lever(main, value);
 					break;
 				case "brake":
 					main.emergencyStopDown();

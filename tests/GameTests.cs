@@ -32,14 +32,6 @@ public class GameTests
 		return cab(main, name).GetComponent<Text>().text;
 	}
 
-	private static void lever(MainController main, float value)
-	{
-		main.touchSlider();
-		cab(main, "speed_slider").GetComponent<Slider>().value = value;
-		main.moveSlider();
-		main.detachSlider();
-	}
-
 	//Speed as the speed arrow shows it: 101 degrees at 0, one degree per 0.6
 	private static float speed(MainController main)
 	{
@@ -125,19 +117,19 @@ public class GameTests
 	public void Lever_SpeedsUpToItsValueSlowsAndCoastsToHalt()
 	{
 		MainController main = start(1, 1);
-		lever(main, 60);
+		Scene.lever(main, 60);
 		Scene.run(15);
 		Assert.InRange(speed(main), 59.5f, 60.5f);
 		Assert.Equal(135 - speed(main) / 0.8f, cab(main, "taho_arrow").transform.rotation.eulerAngles.z, 2);
 		Assert.True(z(main) > 0);
 		Assert.True(playing("road1"));
 
-		lever(main, 30);
+		Scene.lever(main, 30);
 		Scene.run(1);
 		Assert.InRange(speed(main), 30.5f, 59);
 		Assert.True(playing("stop1") && !playing("road1"));
 
-		lever(main, 0);
+		Scene.lever(main, 0);
 		Scene.run(20);
 		Assert.Equal(0, speed(main));
 		Assert.Equal(Enums.TrainState.None, MainController.trainState);
@@ -148,7 +140,7 @@ public class GameTests
 	public void EmergencyBrake_SlowsByBrakeRateToHaltThenLeverDrivesAgain()
 	{
 		MainController main = start(1, 1);
-		lever(main, 60);
+		Scene.lever(main, 60);
 		Scene.run(15);
 		main.emergencyStopDown();
 		float before = speed(main);
@@ -168,7 +160,7 @@ public class GameTests
 	{
 		MainController main = start(1, 3, 5);
 		Assert.Equal("5", text(main, "countkm"));
-		lever(main, 100);
+		Scene.lever(main, 100);
 		driveTo(main, 1000);
 		PlayerLoop.Frame(1 / 60f);
 		Assert.Equal("6", text(main, "countkm"));
@@ -183,7 +175,7 @@ public class GameTests
 	{
 		MainController main = start(1, 1);
 		Assert.True(cab(main, "lamp_station").activeSelf);
-		lever(main, 100);
+		Scene.lever(main, 100);
 		driveTo(main, 64);
 		Assert.True(cab(main, "lamp_station").activeSelf);
 		driveTo(main, 66);
@@ -221,7 +213,7 @@ public class GameTests
 		Scene.run(0.6f);
 		Assert.Equal(total.ToString(), text(main, "countpasstrain"));
 
-		lever(main, 20);
+		Scene.lever(main, 20);
 		main.closeDoors();
 		Assert.False(cab(main, "lamp_door").activeSelf);
 		Scene.run(1.4f);
@@ -264,7 +256,7 @@ public class GameTests
 		main.closeDoors();
 		Assert.Equal(LanguageController.GetString("tutor3"), hint());
 		Assert.True(shown("tutor_arrow9") && !shown("tutor_arrow8"));
-		lever(main, 10);
+		Scene.lever(main, 10);
 		Assert.False(main.tutorMenu.activeSelf || shown("tutor_arrow9"));
 
 		main = Scene.load(1, 3);
@@ -282,10 +274,10 @@ public class GameTests
 			return (furthest(main, "rail") - before) / main.startConst;
 		};
 		Assert.Equal(3, placed(main, "terrain").Count);
-		lever(main, 10);
+		Scene.lever(main, 10);
 		Scene.run(5);
 		float slow = laid();
-		lever(main, 100);
+		Scene.lever(main, 100);
 		Scene.run(20);
 		float fast = laid();
 		Assert.True(slow > 0 && fast > slow);
@@ -309,9 +301,8 @@ public class GameTests
 		MainController main = start(1, 3);
 		Train.Engine engine = main.allEngine[0];
 		Train.Stop stop = main.allStop[0];
-		lever(main, 200);
+		Scene.lever(main, 200);
 		Assert.Equal(engine.slowSpeed, stepSpeed(main), 3);
-		driveTo(main, 0);
 		while (speed(main) < engine.slowSpeedLimit + 1)
 		{
 			PlayerLoop.Frame(1 / 60f);
@@ -326,7 +317,7 @@ public class GameTests
 		Assert.Equal(engine.highSpeedLimit, speed(main), 3);
 		Assert.Equal("100", text(main, "mphValue"));
 
-		lever(main, 0);
+		Scene.lever(main, 0);
 		PlayerLoop.Frame(1 / 60f);
 		Assert.Equal(-stop.highStop, stepSpeed(main), 3);
 		while (speed(main) > engine.middleSpeedLimit - 1)
@@ -345,7 +336,7 @@ public class GameTests
 	public void DoorWindow_DoorsWorkOnlyFrom50BeforeTo15PastStation()
 	{
 		MainController main = start(1, 1);
-		lever(main, 100);
+		Scene.lever(main, 100);
 		driveTo(main, 66);
 		main.openDoors();
 		Assert.Equal(Enums.DoorState.Closed, MainController.doorState);
@@ -372,7 +363,7 @@ public class GameTests
 		}
 		main.closeDoors();
 		Scene.run(1.5f);
-		lever(main, 100);
+		Scene.lever(main, 100);
 
 		//later stations, each from an empty train: some leave, the total stays at 0 or above
 		bool left = false;
@@ -419,7 +410,7 @@ public class GameTests
 	public void Pool_PassedObjectsHiddenAndReusedStationsAndLightsDestroyed()
 	{
 		MainController main = start(3, 1);
-		lever(main, 100);
+		Scene.lever(main, 100);
 		driveTo(main, 1500);
 		Scene.run(1);
 		float camera = z(main);
