@@ -1186,12 +1186,12 @@ public class MainController : MonoBehaviour
 		}
 	}
 
-	IEnumerator waitPassWait(float waitTime, bool open)
+	IEnumerator waitPassWait(float waitTime, bool close)
 	{
 
 		yield return new WaitForSeconds(waitTime);
 
-		if (!open)
+		if (!close)
 		{
 			if (!SoundManager.instance.IsPlaying("cheer" + choose))
 			{
