@@ -1197,18 +1197,17 @@ public class MainController : MonoBehaviour
 			{
 				SoundManager.instance.Play("cheer" + choose, false, true);
 			}
-			int countmin = 1000;
-			// The names are swapped, but the range is still [300, 1000), so each boarding and
-			// leaving count falls between 300 and 999.
-			int countmax = 300;
-			int countArray = UnityEngine.Random.Range(countmax, countmin);
-			int countArray1 = UnityEngine.Random.Range(countmax, countmin);
-			countpasstrain += countArray;
+			int countmax = 1000;
+			// Each boarding and leaving count falls between 300 and 999.
+			int countmin = 300;
+			int countIn = UnityEngine.Random.Range(countmin, countmax);
+			int countOut = UnityEngine.Random.Range(countmin, countmax);
+			countpasstrain += countIn;
 			// On the first station of a run passengers only board. After that, each stop also
 			// takes away a second random count, and the total is clamped at zero.
 			if (!startGame)
 			{
-				countpasstrain -= countArray1;
+				countpasstrain -= countOut;
 			}
 			if (countpasstrain <= 0)
 			{
