@@ -87,7 +87,7 @@ public class MainController : MonoBehaviour
 	private bool startGame = true;
 	private int countGrass;
 
-	private List<GOStack> objStack1 = new List<GOStack>();
+	private List<GOStack> objStack = new List<GOStack>();
 	private List<GOStack> roadStack = new List<GOStack>();
 
 	private void Awake()
@@ -103,9 +103,9 @@ public class MainController : MonoBehaviour
 
 				for (int i = 0; i < objectsList1.Count; i++)
 				{
-					// Each scenery prefab gets a pool of 20. objStack1 indices must line up with
+					// Each scenery prefab gets a pool of 20. objStack indices must line up with
 					// the randomObject values picked in addBlock.
-					objStack1.Add(new GOStack(gameScreen, objectsList1[i], 20));
+					objStack.Add(new GOStack(gameScreen, objectsList1[i], 20));
 				}
 				break;
 
@@ -113,14 +113,14 @@ public class MainController : MonoBehaviour
 
 				for (int i = 0; i < objectsList2.Count; i++)
 				{
-					objStack1.Add(new GOStack(gameScreen, objectsList2[i], 20));
+					objStack.Add(new GOStack(gameScreen, objectsList2[i], 20));
 				}
 				break;
 
 			case 3:
 				for (int i = 0; i < objectsList3.Count; i++)
 				{
-					objStack1.Add(new GOStack(gameScreen, objectsList3[i], 20));
+					objStack.Add(new GOStack(gameScreen, objectsList3[i], 20));
 				}
 				break;
 		}
@@ -743,11 +743,11 @@ public class MainController : MonoBehaviour
 			{
 				pos.x = 34f;
 			}
-			int choose1 = UnityEngine.Random.Range(2, 4);
+			int roadStation = UnityEngine.Random.Range(2, 4);
 			if (choose == 4)
 			{
-				choose1 = UnityEngine.Random.Range(10, 12);
-				if (choose1 == 10)
+				roadStation = UnityEngine.Random.Range(10, 12);
+				if (roadStation == 10)
 				{
 					pos.x = 42;
 				}
@@ -756,11 +756,11 @@ public class MainController : MonoBehaviour
 					pos.x = -40;
 				}
 			}
-			pos.y += roadList[choose1].GetComponent<SpriteRenderer>().bounds.size.y / 2;
+			pos.y += roadList[roadStation].GetComponent<SpriteRenderer>().bounds.size.y / 2;
 			// A station is placed every 50 objects, at countObjects * startConst + startConst.
 			// With startConst 50 and countObjects 100 it lands at z 5050.
 			pos.z += countObjects * startConst + startConst;
-			GameObject go = Instantiate(roadList[choose1], pos, roadList[choose1].transform.rotation) as GameObject;
+			GameObject go = Instantiate(roadList[roadStation], pos, roadList[roadStation].transform.rotation) as GameObject;
 			go.transform.parent = gameScreen.transform;
 			stationArray.Add(go);
 
@@ -982,15 +982,15 @@ public class MainController : MonoBehaviour
 			switch (choose)
 			{
 				case 1:
-					go1 = objStack1[randomObject].Get();
+					go1 = objStack[randomObject].Get();
 					break;
 
 				case 2:
-					go1 = objStack1[randomObject].Get();
+					go1 = objStack[randomObject].Get();
 					break;
 
 				case 3:
-					go1 = objStack1[randomObject].Get();
+					go1 = objStack[randomObject].Get();
 					break;
 
 			}
