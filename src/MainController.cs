@@ -241,14 +241,14 @@ public class MainController : MonoBehaviour
 			tutorMenu.SetActive(true);
 			SFun.getChildGameObject(tutorMenu, "tutor_text_inner").GetComponent<Text>().text = LanguageController.GetString("tutor1");
 			SFun.getChildGameObject(tutorMenu, "tutor_text").SetActive(true);
-			if (GetComponent<MainController>().cabin == 1)
+			if (cabin == 1)
 			{
 				SFun.getChildGameObject(tutorMenu, "tutor_arrow1").SetActive(true);
 				SFun.getChildGameObject(tutorMenu, "tutor_arrow2").SetActive(false);
 				SFun.getChildGameObject(tutorMenu, "tutor_arrow3").SetActive(false);
 			}
 			else
-				if (instance.cabin == 2)
+				if (cabin == 2)
 				{
 					SFun.getChildGameObject(tutorMenu, "tutor_arrow4").SetActive(true);
 					SFun.getChildGameObject(tutorMenu, "tutor_arrow5").SetActive(false);
@@ -347,8 +347,7 @@ public class MainController : MonoBehaviour
 			// With 12 saved and z at 3450 this gives 15. The value is written back only when it
 			// changes, so PlayerPrefs is not rewritten every frame.
 			int allKm = countKm + ((int)(mainCam.transform.position.z) / 1000);
-			int countKmSave = PlayerPrefs.GetInt("countkm");
-			if (countKmSave != allKm)
+			if (PlayerPrefs.GetInt("countkm") != allKm)
 			{
 				PlayerPrefs.SetInt("countkm", allKm);
 			}
@@ -646,8 +645,7 @@ public class MainController : MonoBehaviour
 	//Добавляем дорогу
 	private void repeatRails()
 	{
-		SpriteRenderer spriteR = roadList[1].GetComponent<SpriteRenderer>();
-		float lenth = spriteR.bounds.size.z;
+		float lenth = roadList[1].GetComponent<SpriteRenderer>().bounds.size.z;
 
 		if (choose <= 3)
 		{
@@ -760,7 +758,7 @@ public class MainController : MonoBehaviour
 			// A station is placed every 50 objects, at countObjects * startConst + startConst.
 			// With startConst 50 and countObjects 100 it lands at z 5050.
 			pos.z += countObjects * startConst + startConst;
-			GameObject go = Instantiate(roadList[roadStation], pos, roadList[roadStation].transform.rotation) as GameObject;
+			GameObject go = Instantiate(roadList[roadStation], pos, roadList[roadStation].transform.rotation);
 			go.transform.parent = gameScreen.transform;
 			stationArray.Add(go);
 
@@ -772,7 +770,7 @@ public class MainController : MonoBehaviour
 			// The traffic light sits one startConst past the station minus 10. For countObjects
 			// 100 with startConst 50 that is z 5090.
 			pos1.z += countObjects * startConst + startConst * 2 - 10f;
-			GameObject go1 = Instantiate(roadList[roadSvetofor], pos1, roadList[roadSvetofor].transform.rotation) as GameObject;
+			GameObject go1 = Instantiate(roadList[roadSvetofor], pos1, roadList[roadSvetofor].transform.rotation);
 			go1.transform.parent = gameScreen.transform;
 			trafficLightArray.Add(go1);
 
