@@ -302,7 +302,8 @@ public class MainController : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("tutor3", 1);
 			tutorMenu.SetActive(false);
-			SFun.getChildGameObject(tutorMenu, "tutor_text").SetActive(false);if (cabin == 1)
+			SFun.getChildGameObject(tutorMenu, "tutor_text").SetActive(false);
+			if (cabin == 1)
 			{
 				SFun.getChildGameObject(tutorMenu, "tutor_arrow1").SetActive(false);
 				SFun.getChildGameObject(tutorMenu, "tutor_arrow2").SetActive(false);
