@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, then the rules they rest on. The scene is the example's,
+// One test for each part of the game, then the rules they rest on. The scene is the example's,
 // driven through MainController's own handlers and the stand-in engine's frames.
 using System;
 using System.Collections.Generic;
